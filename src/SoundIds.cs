@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// These names must equal the ones passed to AudioController.PlayMusic, which uses the same literal
+/// strings.
+/// </summary>
+public class SoundIds : MonoBehaviour
+{
+    public const string Background = "Background";
+    public const string Clicker = "Clicker";
+    public const string GameOver = "Gameover";
+    public const string LevelUp = "Level up";
+    public const string Matched = "Matched";
+    public const string NoMoreMatch = "No more match";
+    public const string NotMatch = "NotMatch";
+    public const string UseSuggest = "Use suggest";
+}

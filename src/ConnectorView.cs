@@ -23,18 +23,18 @@ public class ConnectorView : ConnectorViewViewBase
 			Line2.gameObject.SetActive(false);
 			Line3.gameObject.SetActive(false);
 		} else {
-			// Line3 is shown only for four or more points; with fewer points only the needed lines
-			// are turned on, and earlier extra lines are not turned off here.
+			// Each line is on exactly when the path has its segment, so the extra lines of an
+			// earlier, longer path are turned off.
+			Line1.gameObject.SetActive(way.Positions.Count > 1);
+			Line2.gameObject.SetActive(way.Positions.Count > 2);
+			Line3.gameObject.SetActive(way.Positions.Count > 3);
 			if (way.Positions.Count > 1) {
-				Line1.gameObject.SetActive(true);
 				DrawLine(Line1, way.Positions[0], way.Positions[1]);
 			}
 			if (way.Positions.Count > 2) {
-				Line2.gameObject.SetActive(true);
 				DrawLine(Line2, way.Positions[1], way.Positions[2]);
 			}
 			if (way.Positions.Count > 3) {
-				Line3.gameObject.SetActive(true);
 				DrawLine(Line3, way.Positions[2], way.Positions[3]);
 			}
 		}

@@ -4,7 +4,7 @@ using Object = UnityEngine.Object;
 
     public class MainSceneManager : MainSceneManagerBase
     {
-        private const string SavedGameKey = "pikachu.savegame?tag=saveall";
+        public const string SavedGameKey = "pikachu.savegame?tag=saveall";
 
         public MainSceneManager() { }
 

@@ -9,4 +9,5 @@ public class PreferenceIds
     public static string IS_SOUND_ON = "SoundOn";
     public static string BEST_LEVEL_INDEX = "BEST_LEVEL_INDEX";
     public static string BEST_SCORE = "BEST_SCORE";
+    public static string IS_RATE_ANSWERED = "IS_RATE_ANSWERED";
 }

@@ -102,7 +102,13 @@ public class P<T> : IObservable<T>
         {
             if (EqualityComparer<T>.Default.Equals(_Value, value)) return;
             _Value = value;
-            foreach (var observer in _Observers.ToArray()) observer.OnNext(value);
+            foreach (var observer in _Observers.ToArray())
+            {
+                // A subscriber that changed the value again has had all told of the newer one: the
+                // rest are not told the older value after it.
+                if (!EqualityComparer<T>.Default.Equals(_Value, value)) break;
+                observer.OnNext(value);
+            }
         }
     }
 

@@ -162,11 +162,6 @@ namespace UnityEngine
             Engine.StartCoroutine(this, routine);
             return routine;
         }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Engine.StopCoroutine(routine);
-        }
     }
 
     public sealed class Transform : Component
@@ -456,11 +451,6 @@ namespace UnityEngine
             var routine = new Routine { Owner = owner, Body = body };
             _Routines.Add(routine);
             Step(routine);
-        }
-
-        internal static void StopCoroutine(IEnumerator body)
-        {
-            _Routines.RemoveAll(routine => routine.Body == body);
         }
 
         private static void Step(Routine routine)

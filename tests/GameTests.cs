@@ -121,6 +121,8 @@ public class GameTests
         scene.Wait(3);
         Assert.Equal("00 : 00", Play.Label("TimeLeftLabel"));
         Assert.NotNull(Play.Shown("GameOverPopup"));
+        scene.Tap(1, 1);
+        Assert.False(Play.IsChecked(scene, new VectorTable(1, 1)));
     }
 
     [Fact]

@@ -31,6 +31,22 @@ public class RuleTests
         }
     }
 
+    [Fact]
+    public void PathLinesShowOnlyTheLastPath()
+    {
+        var scene = Play.Restored(0, "5,5,0 7,8,0 5,8,1 7,5,2 9,1,3 9,2,3");
+        Play.SuggestedPair(scene);
+        scene.Frame();
+        Assert.NotNull(Play.Shown("Line3"));
+
+        scene.Tap(9, 1);
+        scene.Tap(9, 2);
+        scene.Frame();
+        Assert.NotNull(Play.Shown("Line1"));
+        Assert.Null(Play.Shown("Line2"));
+        Assert.Null(Play.Shown("Line3"));
+    }
+
     /// <summary>
     /// Level i has gravity type i for the first seven. The pair "0" is removed; the tiles "1" and
     /// "2" move from a cell to another ("from>to"); the pair "3" keeps a match on the board.

@@ -16,7 +16,7 @@ public static class Program
         var scene = Scene.Load(args.Length > 0 ? args[0] : System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "saves"));
         Console.WriteLine("commands: <object> <method> [number] | tap <row> <column> | key Escape | wait <seconds> | show");
         scene.Frame();
-        Console.Write(Screen());
+        Console.Write(Screen(scene));
         string line;
         while (!Engine.IsQuitting && (line = Console.ReadLine()) != null)
         {
@@ -31,7 +31,7 @@ public static class Program
                 Console.WriteLine(exception.Message);
                 continue;
             }
-            Console.Write(Screen());
+            Console.Write(Screen(scene));
         }
         scene.Unload();
     }
@@ -63,7 +63,7 @@ public static class Program
     /// Every shown object with a widget, a line each; the board as a grid of sprite names ("*" marks
     /// the checked tile); the path's lines; the sounds and ad calls since the last print.
     /// </summary>
-    private static string Screen()
+    private static string Screen(Scene scene)
     {
         var text = new StringBuilder("----\n");
         var tiles = UnityEngine.Object.FindObjectsOfType<AnimalView>(false);
@@ -84,7 +84,7 @@ public static class Program
                 text.Append(row.ToString().PadLeft(3) + "  ");
                 for (var column = 1; column <= size.Column; ++column)
                 {
-                    var tile = tiles.FirstOrDefault(t => t.Animal.Position.Row == row && t.Animal.Position.Column == column);
+                    var tile = scene.Tile(row, column);
                     var cell = tile == null ? "." : tile.AnimalImage.spriteName + (tile.MyButton.normalSprite == "bg_animal_active" ? "*" : "");
                     text.Append(cell.PadRight(4));
                 }

@@ -48,8 +48,7 @@ public static class ES2
 
     private static string Tag(string key)
     {
-        var index = key.IndexOf("?tag=");
-        return index < 0 ? "" : key.Substring(index + 5);
+        return key.Substring(key.IndexOf("?tag=") + 5);
     }
 
     private static XDocument Open(string key)

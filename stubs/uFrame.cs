@@ -233,9 +233,9 @@ public class GameContainer
         _Controllers.Add(controller);
     }
 
-    public T Resolve<T>(string identifier = null) where T : class
+    public T Resolve<T>() where T : class
     {
-        return Resolve(typeof(T), identifier) as T;
+        return Resolve(typeof(T), null) as T;
     }
 
     public object Resolve(Type type, string identifier)

@@ -16,7 +16,7 @@ public class AnimalController : AnimalControllerBase
     public override void Check(AnimalViewModel animal)
     {
         base.Check(animal);
-        // An inactive tile (paused or game over) ignores the tap.
+        // An inactive tile (paused, game over or just matched) ignores the tap.
         if (animal.Active)
         {
             animal.IsChecked = !animal.IsChecked;

@@ -186,8 +186,8 @@ using Object = UnityEngine.Object;
             else if (gravityType == 5)
             {
                 // Type 5 skips the middle row when the row count is odd. With 7 rows, rows 1-3 go
-                // top and rows 5-7 go bottom.
-                for (var i = 1; i <= (int)((table.Size.Row - 1) / 2f); ++i)
+                // top and rows 5-7 go bottom; with 8 rows, rows 1-4 go top and rows 5-8 go bottom.
+                for (var i = 1; i <= table.Size.Row / 2; ++i)
                 {
                     for (var j = 1; j <= table.Size.Column; ++j)
                     {
@@ -221,7 +221,7 @@ using Object = UnityEngine.Object;
             AnimalViewModel checkedAnimal = null;
             foreach (var animalView in table.Animals)
             {
-                if (animalView.IsChecked && animalView != animal)
+                if (animalView.IsChecked && animalView.Active && animalView != animal)
                 {
                     checkedAnimal = animalView;
                     break;
@@ -257,6 +257,9 @@ using Object = UnityEngine.Object;
         {
             AudioController.PlayMusic("Matched");
             table.ParentPikachuGame.Score += 2;
+            // The pair stays checked until it dies; inactive, it takes no tap and is no selection.
+            originAnimal.Active = false;
+            animal.Active = false;
             var matchedWay = MatchedWayController.CreateMatchedWay();
             foreach (var vector in way)
             {

@@ -201,7 +201,8 @@ public class PikachuTableViewModel : PikachuTableViewModelBase {
     protected override void AnimalsCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args) {
         
         // Every tile added to the collection gets this table as its parent, which AnimalView needs
-        // in order to compute its on-screen position.
+        // in order to compute its on-screen position. A removal or a clear brings no new items.
+        if (args.NewItems == null) return;
         foreach (AnimalViewModel arg in args.NewItems.OfType<AnimalViewModel>()) {
             arg.ParentPikachuTable = this;
         }

@@ -12,22 +12,6 @@ using UnityEngine;
 namespace GameMaker { }
 namespace Framework { }
 
-namespace System.Collections.Specialized
-{
-    /// <summary>The framework's own change arguments: NewItems and OldItems are never null.</summary>
-    public class NotifyCollectionChangedEventArgs : EventArgs
-    {
-        public IList NewItems { get; private set; }
-        public IList OldItems { get; private set; }
-
-        public NotifyCollectionChangedEventArgs(IList newItems, IList oldItems)
-        {
-            NewItems = newItems;
-            OldItems = oldItems;
-        }
-    }
-}
-
 public delegate void UpdateProgressDelegate(string message, float progress);
 
 public class DiagramInfo : Attribute { public DiagramInfo(string name) { } }
@@ -134,7 +118,7 @@ public class ModelCollection<T> : IEnumerable<T>
     public void Add(T item)
     {
         _Items.Add(item);
-        Changed(new[] { item }, new T[0]);
+        Changed(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item));
     }
 
     public void AddRange(IEnumerable<T> items)
@@ -145,7 +129,7 @@ public class ModelCollection<T> : IEnumerable<T>
     public bool Remove(T item)
     {
         if (!_Items.Remove(item)) return false;
-        Changed(new T[0], new[] { item });
+        Changed(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item));
         return true;
     }
 
@@ -153,12 +137,13 @@ public class ModelCollection<T> : IEnumerable<T>
     {
         var removed = _Items.ToArray();
         _Items.Clear();
-        Changed(new T[0], removed);
+        Changed(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removed));
     }
 
-    private void Changed(IList newItems, IList oldItems)
+    /// <summary>As the framework's collection tells it: the side with no items is null.</summary>
+    private void Changed(NotifyCollectionChangedEventArgs args)
     {
-        if (CollectionChanged != null) CollectionChanged(new NotifyCollectionChangedEventArgs(newItems, oldItems));
+        if (CollectionChanged != null) CollectionChanged(args);
     }
 
     public IEnumerator<T> GetEnumerator() { return _Items.GetEnumerator(); }
@@ -384,12 +369,12 @@ public static class ViewBindings
         };
         Action<NotifyCollectionChangedEventArgs> changed = args =>
         {
-            foreach (T item in args.OldItems)
+            foreach (T item in args.OldItems ?? new T[0])
             {
                 ViewBase itemView;
                 if (views.TryGetValue(item, out itemView) && views.Remove(item)) removed(itemView);
             }
-            add(args.NewItems);
+            add(args.NewItems ?? new T[0]);
         };
         add(collection);
         collection.CollectionChanged += changed;

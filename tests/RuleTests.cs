@@ -48,8 +48,9 @@ public class RuleTests
     }
 
     /// <summary>
-    /// Level i has gravity type i for the first seven. The pair "0" is removed; the tiles "1" and
-    /// "2" move from a cell to another ("from>to"); the pair "3" keeps a match on the board.
+    /// Level i has gravity type i for the first seven, here with the given rows. The pair "0" is
+    /// removed; the tiles "1" and "2" move from a cell to another ("from>to"); the pair "3" keeps a
+    /// match on the board.
     /// </summary>
     [Theory]
     [InlineData(0, "1,1,0 1,2,0 2,1,1", "2,1>2,1")]
@@ -58,10 +59,14 @@ public class RuleTests
     [InlineData(3, "1,1,0 2,1,0 1,2,1 1,3,2", "1,2>1,1 1,3>1,2")]
     [InlineData(4, "1,16,0 2,16,0 1,15,1 1,14,2", "1,15>1,16 1,14>1,15")]
     [InlineData(5, "4,1,0 6,1,0 3,1,1 7,1,2", "3,1>4,1 7,1>6,1")]
+    [InlineData(5, "5,1,0 5,2,0 4,1,1 3,1,2", "4,1>5,1 3,1>4,1", 8)]
     [InlineData(6, "1,1,0 9,1,0 2,1,1 8,1,2", "2,1>1,1 8,1>9,1")]
-    public void GravityMovesTheTilesThatARemovalFrees(int gravityType, string tiles, string moves)
+    public void GravityMovesTheTilesThatARemovalFrees(int gravityType, string tiles, string moves, int rows = 9)
     {
+        var size = Configs.LEVELS[gravityType].TableSize;
+        Configs.LEVELS[gravityType].TableSize = new VectorTable(rows, 16);
         var scene = Play.Restored(gravityType, tiles + " 5,8,3 5,9,3");
+        Configs.LEVELS[gravityType].TableSize = size;
         var removed = scene.Game.Table.Animals.Where(a => a.Type == 0).Select(a => a.Position).ToArray();
         scene.Tap(removed[0].Row, removed[0].Column);
         scene.Tap(removed[1].Row, removed[1].Column);

@@ -22,7 +22,7 @@ public class GameView : GameViewViewBase
 		if(state == GameState.Playing) {
 			AudioController.StopMusic(2f);
 		} else if(state == GameState.Idle) {
-            AudioController.PlayMusic("Background");
+            AudioController.PlayMusic(SoundIds.Background);
 		}
 	}
 

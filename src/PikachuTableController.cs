@@ -244,18 +244,18 @@ using Object = UnityEngine.Object;
                 {
                     animal.IsChecked = false;
                     checkedAnimal.IsChecked = false;
-                    AudioController.PlayMusic("NotMatch");
+                    AudioController.PlayMusic(SoundIds.NotMatch);
                 }
             }
             else
             {
-                AudioController.PlayMusic("Clicker");
+                AudioController.PlayMusic(SoundIds.Clicker);
             }
         }
 
         private void OnMatched2Animals(PikachuTableViewModel table, AnimalViewModel originAnimal, AnimalViewModel animal, List<VectorTable> way)
         {
-            AudioController.PlayMusic("Matched");
+            AudioController.PlayMusic(SoundIds.Matched);
             table.ParentPikachuGame.Score += 2;
             // The pair stays checked until it dies; inactive, it takes no tap and is no selection.
             originAnimal.Active = false;
@@ -392,7 +392,7 @@ using Object = UnityEngine.Object;
         public override void Shuffle(PikachuTableViewModel table)
         {
             base.Shuffle(table);
-            AudioController.PlayMusic("No more match");
+            AudioController.PlayMusic(SoundIds.NoMoreMatch);
             table.MatchedWay = null; // Clear drawing line
             do
             {
@@ -638,7 +638,7 @@ using Object = UnityEngine.Object;
         public override void Suggest(PikachuTableViewModel table)
         {
             base.Suggest(table);
-            AudioController.PlayMusic("Use suggest");
+            AudioController.PlayMusic(SoundIds.UseSuggest);
             // ReSharper disable once PossibleInvalidOperationException
             List<VectorTable> way = FindAnyMatchAnimalsPair(table);
             var matchedWay = MatchedWayController.CreateMatchedWay();

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// These names must equal the ones passed to AudioController.PlayMusic, which uses the same literal
-/// strings.
+/// The sound names passed to AudioController.PlayMusic; each must match an audio item set up in
+/// the scene's AudioController.
 /// </summary>
 public class SoundIds : MonoBehaviour
 {

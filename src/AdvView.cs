@@ -151,9 +151,9 @@ public class AdvView : AdvViewViewBase {
     
     private void UpdateBanner()
     {
-        bool boolShowBanner = ShouldShowBanner();
-        if (boolShowBanner != _IsShowingAdv && Application.platform == RuntimePlatform.Android) {
-            if (boolShowBanner) {
+        bool showBanner = ShouldShowBanner();
+        if (showBanner != _IsShowingAdv && Application.platform == RuntimePlatform.Android) {
+            if (showBanner) {
                 GoogleMobileAdsScript.ShowBanner ();
                 _IsShowingAdv = true;
             } else {

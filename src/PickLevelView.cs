@@ -20,7 +20,7 @@ public class PickLevelView : PickLevelViewViewBase
         UpdateStateButtons(bestLevel);
     }
 
-    private void UpdateStateButtons(int _UnlockedLevelIndex)
+    private void UpdateStateButtons(int unlockedLevelIndex)
     {
         // Every seven consecutive buttons share one animal sprite, starting at sprite 35: buttons
         // 0–6 use 35, 7–13 use 36, and so on up to button 48, which uses 41.
@@ -43,7 +43,7 @@ public class PickLevelView : PickLevelViewViewBase
 
             // Buttons up to and including the unlocked index are playable, so the best level
             // reached can be replayed.
-            if (counter <= _UnlockedLevelIndex)
+            if (counter <= unlockedLevelIndex)
             {
                 btnSprite.spriteName = "circle_blue";
                 animalSprite.color = Color.white;

@@ -219,11 +219,11 @@ using Object = UnityEngine.Object;
         private void OnCheckAnimalChanged(PikachuTableViewModel table, AnimalViewModel animal)
         {
             AnimalViewModel checkedAnimal = null;
-            foreach (var animalView in table.Animals)
+            foreach (var otherAnimal in table.Animals)
             {
-                if (animalView.IsChecked && animalView.Active && animalView != animal)
+                if (otherAnimal.IsChecked && otherAnimal.Active && otherAnimal != animal)
                 {
-                    checkedAnimal = animalView;
+                    checkedAnimal = otherAnimal;
                     break;
                 }
             }
@@ -309,50 +309,50 @@ using Object = UnityEngine.Object;
         /// </summary>
         private void OnUpdatePositionAnimals(PikachuTableViewModel table, AnimalViewModel removedAnimal)
         {
-            var elements = new Stack<VectorTable>();
-            var dict = new Dictionary<VectorTable, bool>();
-            elements.Push(removedAnimal.Position);
-            dict.Add(removedAnimal.Position, true);
-            while (elements.Count > 0)
+            var holes = new Stack<VectorTable>();
+            var visited = new Dictionary<VectorTable, bool>();
+            holes.Push(removedAnimal.Position);
+            visited.Add(removedAnimal.Position, true);
+            while (holes.Count > 0)
             {
-                var vector = elements.Pop();
-                var left = vector.GetLeft();
-                if (!dict.ContainsKey(left) && _Matrix[left.Row, left.Column] != null &&
+                var hole = holes.Pop();
+                var left = hole.GetLeft();
+                if (!visited.ContainsKey(left) && _Matrix[left.Row, left.Column] != null &&
                     _GravityMatrix[left.Row, left.Column] == VectorTable.right)
                 {
-                    elements.Push(left);
-                    dict.Add(left, true);
-                    SwapAnimal(vector, left);
+                    holes.Push(left);
+                    visited.Add(left, true);
+                    SwapAnimal(hole, left);
                     // Only one neighbour is taken per step. The checks go left, right, top,
                     // bottom, which sets the tie-break when two neighbours point into the same
                     // hole.
                     continue;
                 }
-                var right = vector.GetRight();
-                if (!dict.ContainsKey(right) && _Matrix[right.Row, right.Column] != null &&
+                var right = hole.GetRight();
+                if (!visited.ContainsKey(right) && _Matrix[right.Row, right.Column] != null &&
                     _GravityMatrix[right.Row, right.Column] == VectorTable.left)
                 {
-                    elements.Push(right);
-                    dict.Add(right, true);
-                    SwapAnimal(vector, right);
+                    holes.Push(right);
+                    visited.Add(right, true);
+                    SwapAnimal(hole, right);
                     continue;
                 }
-                var top = vector.GetTop();
-                if (!dict.ContainsKey(top) && _Matrix[top.Row, top.Column] != null &&
+                var top = hole.GetTop();
+                if (!visited.ContainsKey(top) && _Matrix[top.Row, top.Column] != null &&
                     _GravityMatrix[top.Row, top.Column] == VectorTable.bottom)
                 {
-                    elements.Push(top);
-                    dict.Add(top, true);
-                    SwapAnimal(vector, top);
+                    holes.Push(top);
+                    visited.Add(top, true);
+                    SwapAnimal(hole, top);
                     continue;
                 }
-                var bottom = vector.GetBottom();
-                if (!dict.ContainsKey(bottom) && _Matrix[bottom.Row, bottom.Column] != null &&
+                var bottom = hole.GetBottom();
+                if (!visited.ContainsKey(bottom) && _Matrix[bottom.Row, bottom.Column] != null &&
                     _GravityMatrix[bottom.Row, bottom.Column] == VectorTable.top)
                 {
-                    elements.Push(bottom);
-                    dict.Add(bottom, true);
-                    SwapAnimal(vector, bottom);
+                    holes.Push(bottom);
+                    visited.Add(bottom, true);
+                    SwapAnimal(hole, bottom);
                 }
             }
         }
@@ -407,17 +407,17 @@ using Object = UnityEngine.Object;
         /// </summary>
         private void DoShuffle(PikachuTableViewModel table)
         {
-            var lsPosition = new List<VectorTable>();
+            var positions = new List<VectorTable>();
             foreach (var animal in table.Animals)
             {
                 // ReSharper disable once PossibleNullReferenceException
-                lsPosition.Add(new VectorTable(animal.Position.Row, animal.Position.Column));
+                positions.Add(new VectorTable(animal.Position.Row, animal.Position.Column));
             }
             foreach (var animal in table.Animals)
             {
-                var randIndex = _Random.Next(0, lsPosition.Count);
-                animal.Position = lsPosition[randIndex];
-                lsPosition.Remove(lsPosition[randIndex]);
+                var randIndex = _Random.Next(0, positions.Count);
+                animal.Position = positions[randIndex];
+                positions.Remove(positions[randIndex]);
             }
 
             InitializeAlgorithm(table);

@@ -25,8 +25,8 @@ public class GameViewViewBase : PikachuGameViewBase
         base.Bind();
         if (_BindGameState)
         {
-            // The final true appears to fire the handler once at bind time with the current state
-            // as well as on later changes.
+            // The final true fires the handler once at bind time with the current state as well as
+            // on later changes.
             ViewBindings.BindProperty(this, PikachuGame._GameStateProperty, GameStateChanged, true);
         }
     }

@@ -17,8 +17,7 @@ public class TableView : TableViewViewBase
     public override ViewBase CreateAnimalsView(AnimalViewModel item)
     {
         // Builds the view from the "Animal" view name, bound to the given tile model.
-        var viewBase = InstantiateView("Animal", item);
-        return viewBase;
+        return InstantiateView("Animal", item);
     }
 
     public override void AnimalsAdded(ViewBase item)
